@@ -37,6 +37,7 @@ public class PlayersControls3 : MonoBehaviour
 
     public virtual void Awake()
     {
+        start = true;
     }
 
     public virtual void Update()
@@ -54,7 +55,7 @@ public class PlayersControls3 : MonoBehaviour
                     // 0.5, so the forward force is 0.5 * 30 = 15. When several touches begin in
                     // the same frame, the last one wins.
                     normalizedSpeed = touches[index].position.y / (float) Screen.height;
-                    guiSpeedElement.position = new Vector3(0f, 1f, 0f);
+                    guiSpeedElement.position = new Vector3(0f, normalizedSpeed, 0f);
                 }
                 index = index + 1;
             }

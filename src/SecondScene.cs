@@ -71,6 +71,8 @@ public class SecondScene : MonoBehaviour
 
     public virtual void Update()
     {
+        if (Input.GetKeyUp(KeyCode.Escape))
+            quit = true;
     }
 
     public virtual void OnGUI()
@@ -88,6 +90,7 @@ public class SecondScene : MonoBehaviour
             }
             if (GUI.Button(new Rect(((float) ((Screen.width / 2) / 2)) - 10f, ((float) Screen.height) / 1.5f, ((float) (Screen.width / 3)), ((float) (Screen.height / 12))), string.Empty, MainScene))
             {
+                Time.timeScale = 1f;
                 Application.LoadLevel("MainScene");
                 ispause = false;
             }

@@ -54,7 +54,8 @@ public static bool pause;
 	
 	public virtual void Update ()
 	{
-				
+		if (Input.GetKeyUp(KeyCode.Escape))
+			quit = true;
 	}
     
 	public virtual void OnGUI ()
@@ -70,7 +71,10 @@ bool br = true;
 			GUI.Button(new Rect(Screen.width/4,Screen.height/4 - 15,Screen.width/2,Screen.height/6),"",win);
         
 			if(GUI.Button(new Rect((Screen.width/2)/2-10,(Screen.height/1.5f),Screen.width/5,Screen.height/12),"",MainScene))
+			{
 				Application.LoadLevel("MainScene");
+				ispause = false;
+			}
 			if(GUI.Button(new Rect((Screen.width/1.5f),(Screen.height/1.5f),Screen.width/5,Screen.height/12),"",exit))
 			Application.Quit();
 		}
@@ -78,12 +82,13 @@ bool br = true;
 		{
 		ispause = true;
 		GUI.DrawTexture(new Rect(Screen.width/3.5f,Screen.height/22,Screen.width/2,Screen.height/2),quitTexture,ScaleMode.ScaleToFit,true,10);
-		// Freezes physics and coroutines while the quit screen is up; nothing on this branch
+		// Freezes physics and coroutines while the quit screen is up; the main-menu button
 		// restores the time scale before loading MainScene.
 		if (ispause == br)
 				Time.timeScale = ((float)0);
 			if(GUI.Button(new Rect((Screen.width/2)/2-10,(Screen.height/1.5f),Screen.width/3,Screen.height/12),"",MainScene))
 			{
+				Time.timeScale = 1;
 				Application.LoadLevel("MainScene");
 				ispause = false;
 			}
@@ -95,12 +100,18 @@ bool br = true;
 			if(PlayerPrefs.GetInt("music")==0)
 			{
 				if(GUI.Button(new Rect(Screen.width/1.1f,Screen.height/28,Screen.width/20,Screen.height/12),"",mute))
+				{
+					planemusic.SetActive(true);
 					PlayerPrefs.SetInt("music",1);
+				}
 			}
 			else if(PlayerPrefs.GetInt("music")==1)
 			{
 				if(GUI.Button(new Rect(Screen.width/1.1f,Screen.height/28,Screen.width/20,Screen.height/12),"",unmute))
+				{
+					planemusic.SetActive(false);
 					PlayerPrefs.SetInt("music",0);
+				}
 			}
 			// The pause button is hidden once the game-over screen has set TimeCheck or a
 			// collision has set TimeChecktwo.
@@ -156,7 +167,7 @@ GUI.skin = finall;
 				if(GUI.Button(new Rect((Screen.width/2)/2-100,Screen.height/1.5f,Screen.width/4,Screen.height/12),"",restart))
 					{
 					Time.timeScale = 1;
-					Application.LoadLevel("jet");
+					Application.LoadLevel("jetscene3");
 					}
 
 					 if(GUI.Button(new Rect((Screen.width/1.8f),Screen.height/1.5f,Screen.width/4,Screen.height/12),"",mainmenu))
@@ -174,7 +185,10 @@ GUI.skin = finall;
 	/// </summary>
 	public virtual void dailog ()
 	{
-	
+	if(GUI.Button(new Rect(Screen.width/2.8f,Screen.height/3,Screen.width/3,Screen.height/12),"",resume))
+		{Time.timeScale = 1;
+		ispause = false;
+		}
 	if(GUI.Button(new Rect(Screen.width/2.8f,Screen.height/2.3f,Screen.width/3,Screen.height/12),"",restart))
 		{Time.timeScale = 1;
 		ispause = false;

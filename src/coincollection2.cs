@@ -15,9 +15,7 @@ public static int score;
 	public GUISkin skin;
 	public GameObject coinsound;
 	public virtual void Start (){
-		// Reads "High Score" but Update writes "High Scoree", so the stored high score is not
-		// reloaded here.
-		highscore = PlayerPrefs.GetInt("High Score");
+		highscore = PlayerPrefs.GetInt("High Scoree");
 	}
 		
 	public virtual void Update (){

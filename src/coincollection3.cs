@@ -17,8 +17,7 @@ public static int score;
 	public GameObject coinsound;
 	
 	public virtual void Start (){
-		// Reads "High Score" while Update writes "High Scoreee", so each key stays separate.
-		highscore = PlayerPrefs.GetInt("High Score");
+		highscore = PlayerPrefs.GetInt("High Scoreee");
 	}
 		
 	public virtual void Update (){
