@@ -58,8 +58,11 @@ public class Engine
                 break;
             case "coin":
                 var coin = GameObject.scene.Find(o => o.tag == "coin" && !enteredCoins.Contains(o));
-                if (player is not null && coin is not null && enteredCoins.Add(coin))
+                if (player is not null && coin is not null)
+                {
+                    enteredCoins.Add(coin);
                     Send(player, "OnTriggerEnter", coin.GetComponent<Collider>());
+                }
                 break;
             case "hit":
                 var other = GameObject.FindWithTag(words[1]);
@@ -89,7 +92,7 @@ public class Engine
         }
     }
 
-    /// <summary>Calls a message on every script of the active objects (or of one object), as the engine does.</summary>
+    /// <summary>Calls a message by name on every script of the scene's active objects, as the engine does.</summary>
     public void Send(string message, params object[] args)
     {
         foreach (var o in GameObject.scene.ToList())
