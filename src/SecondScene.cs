@@ -164,8 +164,12 @@ public class SecondScene : MonoBehaviour
             else
             {
                 GUI.skin = time;
-                // OnGUI runs once per GUI event, and each call takes off half its deltaTime.
-                rem_time -= Time.deltaTime / 2f;
+                // OnGUI runs once per GUI event; only the repaint, once a frame, takes off half its
+                // deltaTime.
+                if (Event.current.type == EventType.Repaint)
+                {
+                    rem_time -= Time.deltaTime / 2f;
+                }
                 // Pads single-digit seconds: 65 shows " 01 : 05" and 45 shows " 00 : 45".
                 if (Mathf.FloorToInt(rem_time % 60f) < 10)
                 {

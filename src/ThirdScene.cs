@@ -139,8 +139,9 @@ bool br = true;
 			{
 				GUI.skin = time;
 				// Counts down at half of real time, so Main's 72 lasts about 144 seconds; OnGUI
-				// can run more than once per frame, and each call subtracts again.
-				rem_time -= (Time.deltaTime/2);
+				// can run more than once per frame, so only the repaint subtracts.
+				if (Event.current.type == EventType.Repaint)
+					rem_time -= (Time.deltaTime/2);
 				// Pads seconds below 10 with a zero; minutes always get a leading zero, so 72
 				// shows as "01 : 12".
 				if (Mathf.FloorToInt(rem_time % 60) < 10)

@@ -272,6 +272,18 @@ namespace UnityEngine
         ScaleToFit
     }
 
+    public enum EventType
+    {
+        Repaint
+    }
+
+    /// <summary>The GUI event that OnGUI runs for; the example's one OnGUI pass a frame is the repaint.</summary>
+    public class Event
+    {
+        public static Event current = new Event { type = EventType.Repaint };
+        public EventType type;
+    }
+
     /// <summary>Records what each OnGUI pass draws; a button takes a pending click that falls in its rect.</summary>
     public static class GUI
     {
