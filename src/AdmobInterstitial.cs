@@ -16,7 +16,7 @@ public class AdmobInterstitial : MonoBehaviour
 		s_Controller = this;
 		// Uses an Android Java class, so this only works in an Android player.
 		jo = new AndroidJavaObject("com.example.googleplayplugin.playads");
-		jo.Call("playintads",(object) InterUnit_Id);
+		jo.Call("playintads", InterUnit_Id);
 	}
 		
 		public virtual void Update ()

@@ -54,7 +54,7 @@ public class PlayersControls3 : MonoBehaviour
                     // Tap height sets the throttle. A tap at y = 540 on a 1080-pixel screen gives
                     // 0.5, so the forward force is 0.5 * 30 = 15. When several touches begin in
                     // the same frame, the last one wins.
-                    normalizedSpeed = touches[index].position.y / (float) Screen.height;
+                    normalizedSpeed = touches[index].position.y / Screen.height;
                     guiSpeedElement.position = new Vector3(0f, normalizedSpeed, 0f);
                 }
                 index = index + 1;

@@ -83,18 +83,18 @@ public class SecondScene : MonoBehaviour
         if (quit)
         {
             ispause = true;
-            GUI.DrawTexture(new Rect(((float) Screen.width) / 3.5f, ((float) (Screen.height / 22)), ((float) (Screen.width / 2)), ((float) (Screen.height / 2))), quitTexture, ScaleMode.ScaleToFit, true, 10f);
+            GUI.DrawTexture(new Rect(Screen.width / 3.5f, Screen.height / 22, Screen.width / 2, Screen.height / 2), quitTexture, ScaleMode.ScaleToFit, true, 10f);
             if (ispause == flag)
             {
                 Time.timeScale = 0f;
             }
-            if (GUI.Button(new Rect(((float) ((Screen.width / 2) / 2)) - 10f, ((float) Screen.height) / 1.5f, ((float) (Screen.width / 3)), ((float) (Screen.height / 12))), string.Empty, MainScene))
+            if (GUI.Button(new Rect((Screen.width / 2) / 2 - 10f, Screen.height / 1.5f, Screen.width / 3, Screen.height / 12), string.Empty, MainScene))
             {
                 Time.timeScale = 1f;
                 Application.LoadLevel("MainScene");
                 ispause = false;
             }
-            if (GUI.Button(new Rect(((float) Screen.width) / 1.5f, ((float) Screen.height) / 1.5f, ((float) (Screen.width / 3)), ((float) (Screen.height / 12))), string.Empty, exit))
+            if (GUI.Button(new Rect(Screen.width / 1.5f, Screen.height / 1.5f, Screen.width / 3, Screen.height / 12), string.Empty, exit))
             {
                 Application.Quit();
             }
@@ -105,20 +105,20 @@ public class SecondScene : MonoBehaviour
             // stored pref, so the choice persists.
             if (PlayerPrefs.GetInt("dalvevex") == 0)
             {
-                if (GUI.Button(new Rect(((float) Screen.width) / 1.1f, ((float) (Screen.height / 28)), ((float) (Screen.width / 20)), ((float) (Screen.height / 12))), string.Empty, mute))
+                if (GUI.Button(new Rect(Screen.width / 1.1f, Screen.height / 28, Screen.width / 20, Screen.height / 12), string.Empty, mute))
                 {
                     planemusic.SetActive(true);
                     PlayerPrefs.SetInt("dalvevex", 1);
                 }
             }
-            else if ((PlayerPrefs.GetInt("dalvevex") == 1) && GUI.Button(new Rect(((float) Screen.width) / 1.1f, ((float) (Screen.height / 28)), ((float) (Screen.width / 20)), ((float) (Screen.height / 12))), string.Empty, unmute))
+            else if ((PlayerPrefs.GetInt("dalvevex") == 1) && GUI.Button(new Rect(Screen.width / 1.1f, Screen.height / 28, Screen.width / 20, Screen.height / 12), string.Empty, unmute))
             {
                 planemusic.SetActive(false);
                 PlayerPrefs.SetInt("dalvevex", 0);
             }
             // Pause is offered only while running, before game over (TimeCheck) and before any
             // collision (TimeChecktwo).
-            if ((!ispause && !TimeCheck) && (!TimeChecktwo && GUI.Button(new Rect(((float) Screen.width) / 1.2f, ((float) (Screen.height / 28)), ((float) (Screen.width / 20)), ((float) (Screen.height / 12))), string.Empty, pause1)))
+            if ((!ispause && !TimeCheck) && (!TimeChecktwo && GUI.Button(new Rect(Screen.width / 1.2f, Screen.height / 28, Screen.width / 20, Screen.height / 12), string.Empty, pause1)))
             {
                 ispause = true;
             }
@@ -141,21 +141,21 @@ public class SecondScene : MonoBehaviour
             {
                 Time.timeScale = 0f;
                 AudioListener.pause = true;
-                GUI.DrawTexture(new Rect(0f, 0f, ((float) Screen.width), ((float) Screen.height)), gameend, ScaleMode.StretchToFill, true, 10f);
-                GUI.DrawTexture(new Rect(((float) Screen.width) / 3.5f, ((float) (Screen.height / 22)), ((float) (Screen.width / 2)), ((float) (Screen.height / 2))), gameover, ScaleMode.ScaleToFit, true, 10f);
+                GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), gameend, ScaleMode.StretchToFill, true, 10f);
+                GUI.DrawTexture(new Rect(Screen.width / 3.5f, Screen.height / 22, Screen.width / 2, Screen.height / 2), gameover, ScaleMode.ScaleToFit, true, 10f);
                 GUI.skin = finall;
-                GUI.Label(new Rect(((float) Screen.width) / 2.2f, ((float) Screen.height) / 2.1f, ((float) (Screen.width / 2)), ((float) (Screen.height / 2))), RuntimeServices.op_Addition(" Score : ", coincollection2.score));
+                GUI.Label(new Rect(Screen.width / 2.2f, Screen.height / 2.1f, Screen.width / 2, Screen.height / 2), RuntimeServices.op_Addition(" Score : ", coincollection2.score));
                 GUI.skin = finall;
-                GUI.Label(new Rect(((float) Screen.width) / 2.2f, (((float) Screen.height) / 2.5f) - 25f, ((float) (Screen.width / 2)), ((float) (Screen.height / 2))), RuntimeServices.op_Addition(" Coin  :  ", coincollection2.coin));
+                GUI.Label(new Rect(Screen.width / 2.2f, (Screen.height / 2.5f) - 25f, Screen.width / 2, Screen.height / 2), RuntimeServices.op_Addition(" Coin  :  ", coincollection2.coin));
                 // Hides the pause button from now on.
                 TimeCheck = true;
-                if (GUI.Button(new Rect(((float) ((Screen.width / 2) / 2)) - 100f, ((float) Screen.height) / 1.5f, ((float) (Screen.width / 4)), ((float) (Screen.height / 12))), string.Empty, restart))
+                if (GUI.Button(new Rect((Screen.width / 2) / 2 - 100f, Screen.height / 1.5f, Screen.width / 4, Screen.height / 12), string.Empty, restart))
                 {
                     // timeScale persists across scenes, so it is restored before loading.
                     Time.timeScale = 1f;
                     Application.LoadLevel("jetscene2");
                 }
-                if (GUI.Button(new Rect(((float) Screen.width) / 1.8f, ((float) Screen.height) / 1.5f, ((float) (Screen.width / 4)), ((float) (Screen.height / 12))), string.Empty, mainmenu))
+                if (GUI.Button(new Rect(Screen.width / 1.8f, Screen.height / 1.5f, Screen.width / 4, Screen.height / 12), string.Empty, mainmenu))
                 {
                     Time.timeScale = 1f;
                     Application.LoadLevel("MainScene");
@@ -173,11 +173,11 @@ public class SecondScene : MonoBehaviour
                 // Pads single-digit seconds: 65 shows " 01 : 05" and 45 shows " 00 : 45".
                 if (Mathf.FloorToInt(rem_time % 60f) < 10)
                 {
-                    GUI.Label(new Rect(((float) Screen.width) / 2.3f, ((float) (Screen.height / 25)), ((float) (Screen.width / 2)), ((float) (Screen.height / 5))), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" ", "0"), Mathf.FloorToInt(rem_time / 60f).ToString()), " : 0"), Mathf.FloorToInt(rem_time % 60f).ToString()));
+                    GUI.Label(new Rect(Screen.width / 2.3f, Screen.height / 25, Screen.width / 2, Screen.height / 5), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" ", "0"), Mathf.FloorToInt(rem_time / 60f).ToString()), " : 0"), Mathf.FloorToInt(rem_time % 60f).ToString()));
                 }
                 else
                 {
-                    GUI.Label(new Rect(((float) Screen.width) / 2.3f, ((float) (Screen.height / 25)), ((float) (Screen.width / 2)), ((float) (Screen.height / 5))), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" ", "0"), Mathf.FloorToInt(rem_time / 60f).ToString()), " : "), Mathf.FloorToInt(rem_time % 60f).ToString()));
+                    GUI.Label(new Rect(Screen.width / 2.3f, Screen.height / 25, Screen.width / 2, Screen.height / 5), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(" ", "0"), Mathf.FloorToInt(rem_time / 60f).ToString()), " : "), Mathf.FloorToInt(rem_time % 60f).ToString()));
                 }
             }
         }
@@ -189,24 +189,24 @@ public class SecondScene : MonoBehaviour
     /// </summary>
     public virtual void dailog()
     {
-        if (GUI.Button(new Rect(((float) Screen.width) / 2.8f, ((float) (Screen.height / 3)), ((float) (Screen.width / 3)), ((float) (Screen.height / 12))), string.Empty, resume))
+        if (GUI.Button(new Rect(Screen.width / 2.8f, Screen.height / 3, Screen.width / 3, Screen.height / 12), string.Empty, resume))
         {
             Time.timeScale = 1f;
             ispause = false;
         }
-        if (GUI.Button(new Rect(((float) Screen.width) / 2.8f, ((float) Screen.height) / 2.3f, ((float) (Screen.width / 3)), ((float) (Screen.height / 12))), string.Empty, restart))
+        if (GUI.Button(new Rect(Screen.width / 2.8f, Screen.height / 2.3f, Screen.width / 3, Screen.height / 12), string.Empty, restart))
         {
             Time.timeScale = 1f;
             ispause = false;
             Application.LoadLevel("jetscene2");
         }
-        if (GUI.Button(new Rect(((float) Screen.width) / 2.8f, ((float) Screen.height) / 1.9f, ((float) (Screen.width / 3)), ((float) (Screen.height / 12))), string.Empty, mainmenu))
+        if (GUI.Button(new Rect(Screen.width / 2.8f, Screen.height / 1.9f, Screen.width / 3, Screen.height / 12), string.Empty, mainmenu))
         {
             Time.timeScale = 1f;
             ispause = false;
             Application.LoadLevel("MainScene");
         }
-        if (GUI.Button(new Rect(((float) Screen.width) / 2.8f, ((float) Screen.height) / 1.59f, ((float) (Screen.width / 3)), ((float) (Screen.height / 12))), string.Empty, last))
+        if (GUI.Button(new Rect(Screen.width / 2.8f, Screen.height / 1.59f, Screen.width / 3, Screen.height / 12), string.Empty, last))
         {
             Application.Quit();
         }

@@ -85,7 +85,7 @@ bool br = true;
 		// Freezes physics and coroutines while the quit screen is up; the main-menu button
 		// restores the time scale before loading MainScene.
 		if (ispause == br)
-				Time.timeScale = ((float)0);
+				Time.timeScale = 0;
 			if(GUI.Button(new Rect((Screen.width/2)/2-10,(Screen.height/1.5f),Screen.width/3,Screen.height/12),"",MainScene))
 			{
 				Time.timeScale = 1;
@@ -121,7 +121,7 @@ bool br = true;
 			{
 				// Runs on every OnGUI call while paused, so the game stays frozen until a dialog
 				// button clears ispause.
-				Time.timeScale = ((float)0);
+				Time.timeScale = 0;
 				AudioListener.pause = true;
 		
 				dailog(); 
@@ -153,7 +153,7 @@ bool br = true;
 			{
 				// Game over: stops time and audio every call until restart or main menu resets
 				// timeScale to 1.
-				Time.timeScale = ((float)0);
+				Time.timeScale = 0;
 				AudioListener.pause = true;
 				GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),gameend,ScaleMode.StretchToFill,true,10);
 				GUI.DrawTexture(new Rect(Screen.width/3.5f,Screen.height/22,Screen.width/2,Screen.height/2),gameover,ScaleMode.ScaleToFit,true,10);
