@@ -67,7 +67,7 @@ public class Engine
             case "hit":
                 var other = GameObject.FindWithTag(words[1]);
                 if (player is not null && other is not null)
-                    Send(player, "OnCollisionEnter", new Collision { gameObject = other, contacts = new ContactPoint[1] });
+                    Send(player, "OnCollisionEnter", new Collision { gameObject = other });
                 break;
             case "gui":
                 GUI.drawn.ForEach(Console.WriteLine);

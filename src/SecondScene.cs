@@ -77,14 +77,13 @@ public class SecondScene : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool flag = true;
         // The quit screen takes priority: time freezes and only the menu and exit buttons are
         // shown.
         if (quit)
         {
             ispause = true;
             GUI.DrawTexture(new Rect(Screen.width / 3.5f, Screen.height / 22, Screen.width / 2, Screen.height / 2), quitTexture, ScaleMode.ScaleToFit, true, 10f);
-            if (ispause == flag)
+            if (ispause)
             {
                 Time.timeScale = 0f;
             }
@@ -123,7 +122,7 @@ public class SecondScene : MonoBehaviour
                 ispause = true;
             }
             // Reapplied on every OnGUI call, so timeScale and audio always follow ispause.
-            if (ispause == flag)
+            if (ispause)
             {
                 Time.timeScale = 0f;
                 AudioListener.pause = true;
@@ -223,15 +222,13 @@ public class SecondScene : MonoBehaviour
         Debug.Log("Hit the floor");
         if ((collision.gameObject.tag == "endpoint") && (coincollection2.score > 130))
         {
-            ContactPoint contact = collision.contacts[0];
-            GameObject gameObject = (GameObject) UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
+            UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
             yield return new WaitForSeconds(0.01f);
             Application.LoadLevel("jetscene3");
         }
         if ((collision.gameObject.tag == "endpoint") && (coincollection2.score <= 130))
         {
-            ContactPoint contact1 = collision.contacts[0];
-            GameObject thisExplosio = (GameObject) UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
+            UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
             yield return new WaitForSeconds(0.1f);
             UnityEngine.Object.Destroy(GameObject.FindWithTag("craft"));
             // A zero timer brings up the game-over screen on the next OnGUI call.
@@ -243,14 +240,12 @@ public class SecondScene : MonoBehaviour
             // fourth explodes the craft.
             if (i <= 2)
             {
-                ContactPoint contact2 = collision.contacts[0];
-                GameObject gameObject1 = (GameObject) UnityEngine.Object.Instantiate(MyGameObject, transform.position, transform.rotation);
+                UnityEngine.Object.Instantiate(MyGameObject, transform.position, transform.rotation);
             }
             if (i > 2)
             {
                 print("true abc");
-                ContactPoint contact3 = collision.contacts[0];
-                GameObject thisExplosion = (GameObject) UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
+                UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
                 yield return new WaitForSeconds(0.2f);
                 UnityEngine.Object.Destroy(GameObject.FindWithTag("craft"));
                 rem_time = 0f;

@@ -60,8 +60,6 @@ public static bool pause;
     
 	public virtual void OnGUI ()
 	{
-// Reference value the static ispause is compared against below.
-bool br = true;
 		// rem_time2 is set to 5 only by an endpoint hit with score above 190; Main sets it to 4,
 		// so the win screen stays until a scene loads.
 		if (rem_time2 == 5)
@@ -84,7 +82,7 @@ bool br = true;
 		GUI.DrawTexture(new Rect(Screen.width/3.5f,Screen.height/22,Screen.width/2,Screen.height/2),quitTexture,ScaleMode.ScaleToFit,true,10);
 		// Freezes physics and coroutines while the quit screen is up; the main-menu button
 		// restores the time scale before loading MainScene.
-		if (ispause == br)
+		if (ispause)
 				Time.timeScale = 0;
 			if(GUI.Button(new Rect((Screen.width/2)/2-10,(Screen.height/1.5f),Screen.width/3,Screen.height/12),"",MainScene))
 			{
@@ -117,7 +115,7 @@ bool br = true;
 			// collision has set TimeChecktwo.
 			if(!ispause && !TimeCheck &&!TimeChecktwo && GUI.Button(new Rect(Screen.width/1.2f,Screen.height/28,Screen.width/20,Screen.height/12),"",pause1))
 				ispause = true;
-			if (ispause == br)
+			if (ispause)
 			{
 				// Runs on every OnGUI call while paused, so the game stays frozen until a dialog
 				// button clears ispause.
@@ -215,16 +213,14 @@ GUI.skin = finall;
 		// and ends the timer.
 		if (collision.gameObject.tag == "endpoint" && coincollection3.score > 190)
         {
-			ContactPoint contac = collision.contacts[0];
-			GameObject thisExplosio  = (GameObject)UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
+			UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
 			yield return new WaitForSeconds(0.1f);
             rem_time2 = 5;
 		}
 		
 		if (collision.gameObject.tag == "endpoint" && coincollection3.score <= 190)
 		{
-			ContactPoint conta = collision.contacts[0];
-			GameObject thisExplosi  = (GameObject)UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
+			UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
 			yield return new WaitForSeconds(0.1f);
 			UnityEngine.Object.Destroy(GameObject.FindWithTag("craft"));
 			// Zero drops the countdown below 1, so the next OnGUI shows the game-over screen.
@@ -236,13 +232,11 @@ GUI.skin = finall;
 		// The first three ground hits (i of 0, 1 and 2) only spawn MyGameObject; the fourth
 		// explodes and ends the game.
 		if(i <= 2)
-			{ContactPoint contact = collision.contacts[0];
-			GameObject thisExplosion  = (GameObject)UnityEngine.Object.Instantiate(MyGameObject, transform.position, transform.rotation);}
+			UnityEngine.Object.Instantiate(MyGameObject, transform.position, transform.rotation);
 			if(i > 2)
 		 {
 			 MonoBehaviour.print("true abc");
-			ContactPoint contactd = collision.contacts[0];
-			GameObject thisExplosions  = (GameObject)UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
+			UnityEngine.Object.Instantiate(explosion, transform.position, transform.rotation);
 			yield return new WaitForSeconds(0.2f);
 			UnityEngine.Object.Destroy(GameObject.FindWithTag("craft"));
 			rem_time = 0;

@@ -334,14 +334,9 @@ namespace UnityEngine
         public static void Quit() => quitted = true;
     }
 
-    public struct ContactPoint
-    {
-    }
-
     public class Collision
     {
         public GameObject gameObject;
-        public ContactPoint[] contacts;
     }
 
     public class WaitForSeconds
