@@ -127,7 +127,7 @@ public class SecondScene : MonoBehaviour
                 Time.timeScale = 0f;
                 AudioListener.pause = true;
                 RuntimeServices.EqualityOperator(chq, 1);
-                dailog();
+                dialog();
             }
             else if (!ispause)
             {
@@ -186,7 +186,7 @@ public class SecondScene : MonoBehaviour
     /// Pause menu, drawn on every GUI call while paused. Each button clears ispause, because a
     /// static value would otherwise carry into the next scene.
     /// </summary>
-    public virtual void dailog()
+    public virtual void dialog()
     {
         if (GUI.Button(new Rect(Screen.width / 2.8f, Screen.height / 3, Screen.width / 3, Screen.height / 12), string.Empty, resume))
         {

@@ -122,7 +122,7 @@ public static bool pause;
 				Time.timeScale = 0;
 				AudioListener.pause = true;
 		
-				dailog(); 
+				dialog(); 
             
             
 			}
@@ -182,7 +182,7 @@ GUI.skin = finall;
 	/// Pause menu drawn each OnGUI call while paused; each button clears the pause state before
 	/// loading a scene.
 	/// </summary>
-	public virtual void dailog ()
+	public virtual void dialog ()
 	{
 	if(GUI.Button(new Rect(Screen.width/2.8f,Screen.height/3,Screen.width/3,Screen.height/12),"",resume))
 		{Time.timeScale = 1;
