@@ -9,10 +9,6 @@ public class NewBehaviourScript : MonoBehaviour
     public int a;
     public string text;
 
-    public NewBehaviourScript()
-    {
-    }
-
     public virtual void Start()
     {
     }

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Rotate : MonoBehaviour
 {
-    public Rotate()
-    {
-    }
-
     public virtual void Start()
     {
     }

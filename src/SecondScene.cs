@@ -45,10 +45,6 @@ public class SecondScene : MonoBehaviour
         chq = typeof(int);
     }
 
-    static SecondScene()
-    {
-    }
-
     public virtual void Start()
     {
         // The listener pause is global and outlives scene loads, so it is cleared when the level

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class SpaceCraftDestroy : MonoBehaviour
 {
-    public SpaceCraftDestroy()
-    {
-    }
-
     public virtual void Start()
     {
     }
